@@ -1,0 +1,64 @@
+using UnityEngine;
+using UnityEngine.UI;
+using UnityEngine.SceneManagement;
+public class RaceRanking : MonoBehaviour {
+
+    public int ranking;
+	int x;
+    public int[] lapcount = new int[8];
+    public int[] horses = new int[8];
+    public int[] temphorses = new int[8];
+    public int[] myrank = new int[8] { 1, 2, 3, 4, 5, 6, 7, 8 };
+	int lap;
+	bool gameover;
+    public Text postxt;
+    public Text laptxt;
+	// Use this for initialization
+	void Start () {
+		x=PlayerPrefs.GetInt("x");
+	}
+	
+	void fun()
+	{
+		gameover=true;
+	}
+	// Update is called once per frame
+	void Update () {
+		if(lap<=x)
+	{
+		lap = lapcount [0] + 1;
+
+	}
+    
+    if (PlayerPrefs.GetInt("type") != 3)
+    {
+        if (lap <= x)
+        {
+            if (!gameover)
+            {
+                postxt.text = ranking + " / 8";
+                laptxt.text = lap + " / " + x;
+
+            }
+        }
+
+        else
+        {
+            if (!gameover)
+            {
+                postxt.transform.parent.gameObject.SetActive(false);
+                laptxt.transform.parent.gameObject.SetActive(false);
+            }
+        }
+    }
+    else
+    {
+        if (!gameover)
+        {
+            postxt.transform.parent.gameObject.SetActive(false);
+            laptxt.transform.parent.gameObject.SetActive(false);
+        }
+    }
+        
+	}
+}
