@@ -3,7 +3,7 @@ using UnityEngine;
 
 public class WaypointTrigger : MonoBehaviour 
 {
-    public automove mover;
+    public automove1 mover;
     void Start()
     {
         

@@ -7,7 +7,7 @@ public class automove1 : MonoBehaviour
     Transform waypoint;						                   		//waypoints to be followed by AI
     public Transform[] waypoints;
 
-    int WPindexPointer=0;			                    			//keep track of way point we are at
+    public int WPindexPointer=0;			                    			//keep track of way point we are at
     public float x = 0.8f;							                //time frequency to change the waypoint
     public float accel=0.8f;			                        	//acceleration of AI
     float speedLimit = 10.0f; 		                       			//max speed of AI
