@@ -100,8 +100,18 @@ namespace UnityEngine
                 }
         }
 
+        // A scene asked for by LoadLevel is built between frames, before the next one plays.
         public static void Frame()
         {
+            if (pending != null)
+            {
+                Application.loadedLevelName = pending;
+                pending = null;
+                objects.Clear();
+                touching.Clear();
+                SceneManager.scenes.First(s => s.name == Application.loadedLevelName).build();
+                Wake();
+            }
             Time.deltaTime = 0.02f * Time.timeScale;
             Time.time += Time.deltaTime;
             foreach (var b in Behaviours())
@@ -124,26 +134,18 @@ namespace UnityEngine
                     Send(b, i.method);
                 }
             Input.EndFrame();
-            if (pending != null)
-            {
-                Application.loadedLevelName = pending;
-                pending = null;
-                objects.Clear();
-                touching.Clear();
-                SceneManager.scenes.First(s => s.name == Application.loadedLevelName).build();
-                Wake();
-            }
         }
 
         internal static void Overlaps(List<SphereCollider> colliders)
         {
             var now = new HashSet<(Collider, Collider)>();
+            var at = colliders.Select(c => c.world).ToArray();
             for (int i = 0; i < colliders.Count; i++)
                 for (int j = i + 1; j < colliders.Count; j++)
                 {
                     Collider a = colliders[i], b = colliders[j];
                     float r = colliders[i].radius + colliders[j].radius;
-                    if ((a.transform.position - b.transform.position).sqrMagnitude >= r * r) continue;
+                    if ((at[i] - at[j]).sqrMagnitude >= r * r) continue;
                     now.Add((a, b));
                     if (touching.Contains((a, b))) continue;
                     bool trigger = a.isTrigger || b.isTrigger;
@@ -297,6 +299,8 @@ namespace UnityEngine
     public class SphereCollider : Collider
     {
         public float radius = 0.5f;
+        public Vector3 center;
+        internal Vector3 world => transform.position + transform.rotation * center;
     }
 
     public class Collision
@@ -323,7 +327,7 @@ namespace UnityEngine
             var d = direction * (1 / direction.magnitude);
             foreach (var c in Active())
             {
-                var oc = c.transform.position - origin;
+                var oc = c.world - origin;
                 float along = Vector3.Dot(oc, d), r2 = c.radius * c.radius, miss = oc.sqrMagnitude - along * along;
                 if (oc.sqrMagnitude <= r2 || along < 0 || miss > r2) continue;
                 float at = along - (float)Math.Sqrt(r2 - miss);

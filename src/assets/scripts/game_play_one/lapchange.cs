@@ -2,7 +2,7 @@ using UnityEngine;
 using UnityEngine.UI;
 using UnityEngine.SceneManagement;
 public class lapchange : MonoBehaviour {
-    int i;
+    int i = 1;
     public Image img;
     public Sprite[] sprites;
     public Button fwd_btn;
