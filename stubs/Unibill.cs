@@ -1,5 +1,9 @@
 // Stand-in for the Unibill store plug-in: not Unibill, just the members that the game's scripts call.
+// There is no store here, so every purchase asked for answers unpaid; only a test's own call to completePurchase completes one.
 using System;
+using System.Collections.Generic;
+using System.IO;
+using System.Linq;
 
 public enum UnibillState { SUCCESS }
 
@@ -11,11 +15,35 @@ public class PurchasableItem
 
 public static class Unibiller
 {
+    static PurchasableItem[] items;
+    static readonly List<PurchasableItem> completed = new List<PurchasableItem>();
     public static event Action<UnibillState> onBillerReady;
     public static event Action<PurchasableItem> onPurchaseComplete;
-    public static PurchasableItem[] AllNonConsumablePurchasableItems => new PurchasableItem[0];
-    public static void Initialise() { }
-    public static void initiatePurchase(PurchasableItem item) { }
-    public static int GetPurchaseCount(PurchasableItem item) => 0;
-    public static void restoreTransactions() { }
+
+    // The game's inventory, one "id name" a line, from its Resources folder.
+    static PurchasableItem[] Read() => File.ReadAllLines(Path.Combine(AppContext.BaseDirectory, "Resources", "unibillInventory.txt"))
+        .Select(line => line.Split(' ')).Select(item => new PurchasableItem { Id = item[0], name = item[1] }).ToArray();
+
+    public static PurchasableItem[] AllNonConsumablePurchasableItems => items ??= Read();
+
+    public static void Initialise()
+    {
+        items = Read();
+        onBillerReady?.Invoke(UnibillState.SUCCESS);
+    }
+
+    public static void initiatePurchase(PurchasableItem item) => UnityEngine.Debug.Log("purchase of " + item.name + " asked: no store here, unpaid");
+
+    public static int GetPurchaseCount(PurchasableItem item) => completed.Count(p => p.Id == item.Id);
+
+    public static void restoreTransactions()
+    {
+        foreach (var item in completed.GroupBy(p => p.Id).Select(g => g.First()).ToList()) onPurchaseComplete?.Invoke(item);
+    }
+
+    public static void completePurchase(PurchasableItem item)
+    {
+        completed.Add(item);
+        onPurchaseComplete?.Invoke(item);
+    }
 }
