@@ -139,7 +139,9 @@ public static class Game
         control.maincamera = Make("main camera");
         control.maincamera.AddComponent<Animation>();
         control.panels = new[] { "main", "play", "difficulty", "tracks" }.Select((n, i) => Make(n + " panel", null, i == 0, true)).ToArray();
-        control.UIbtns = new[] { "play", "normal", "easy", "track1" }.Select((n, i) => Add<Button>(n, control.panels[i]).gameObject).ToArray();
+        var buttons = new[] { "play help credits moregames OpenFacebook twitter restore quit training", "normal hurdles timetrial back1",
+            "easy medium hard back2", "track1 track2 track3 track4 track5 back3" };
+        control.UIbtns = buttons.Select((b, i) => b.Split(' ').Select(n => Add<Button>(n, control.panels[i]).gameObject).ToList()[0]).ToArray();
         control.soundon = Make("sound on", null, true, true);
         control.soundoff = Make("sound off", null, true, true);
         control.locks = new[] { Add<Button>("lock0"), Add<Button>("lock1") };

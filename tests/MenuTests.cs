@@ -1,5 +1,6 @@
 using System;
 using System.IO;
+using System.Linq;
 using UnityEngine;
 using UnityEngine.UI;
 using Xunit;
@@ -46,6 +47,32 @@ public class MenuTests
         Assert.Equal("easy", Play.Selected.name);
         Play.Run("click back2");
         Assert.True(Play.Shown("play panel") && !Play.Shown("difficulty panel"));
+        Play.Run("click timetrial");
+        Assert.True(Play.Shown("tracks panel") && !Play.Shown("play panel"));
+        Assert.Equal("track1", Play.Selected.name);
+        Play.Run("click back3");
+        Assert.True(Play.Shown("play panel") && !Play.Shown("tracks panel"));
+    }
+
+    [Fact]
+    public void HurdlesLeadsToAHurdlesRace()
+    {
+        Play.Start("menu");
+        Play.Run("click play", "click hurdles");
+        Assert.True(Play.Shown("difficulty panel") && !Play.Shown("play panel"));
+        Play.Run("click easy", "click select");
+        Assert.Equal(2, PlayerPrefs.GetInt("type"));
+        Assert.Equal("game_hurdles", Application.loadedLevelName);
+    }
+
+    [Fact]
+    public void TimeTrialLeadsToItsTrackWithTheHudHidden()
+    {
+        Play.Start("menu");
+        Play.Run("click play", "click timetrial", "click track3", "click select");
+        Assert.Equal("time_trial", Application.loadedLevelName);
+        Assert.Equal(3, Enumerable.Range(1, 5).Single(i => Play.Shown("track" + i)));
+        Assert.False(Play.Shown("position panel") || Play.Shown("lap panel"));
     }
 
     [Fact]

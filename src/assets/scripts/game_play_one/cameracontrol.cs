@@ -139,6 +139,19 @@ void FixedUpdate()
         panels[2].SetActive(true);
         EventSystem.current.SetSelectedGameObject(UIbtns[2]);
     }
+    public void hurdles()
+    {
+        typep = 2;
+        panels[1].SetActive(false);
+        panels[2].SetActive(true);
+        EventSystem.current.SetSelectedGameObject(UIbtns[2]);
+    }
+    public void timetrial()
+    {
+        panels[1].SetActive(false);
+        panels[3].SetActive(true);
+        EventSystem.current.SetSelectedGameObject(UIbtns[3]);
+    }
     public void lock_fun()
     {
         Unibiller.initiatePurchase(Unibiller.AllNonConsumablePurchasableItems[6]);
