@@ -241,7 +241,7 @@ public class RaceTests
     }
 
     [Fact]
-    public void EscapePausesAndResumesAndThePauseMenuRestartsOrGoesHome()
+    public void EscapePausesAndThePauseMenuResumesRestartsOrGoesHome()
     {
         Play.Start("game_normal", Play.Race);
         var music = Play.Get<AudioSource>("music");
@@ -251,7 +251,7 @@ public class RaceTests
         Assert.False(music.isPlaying);
         Assert.True(Play.Shown("pause menu"));
         Assert.Equal("resume", Play.Selected.name);
-        Play.Run("press Escape", "wait 0.04", "release Escape");
+        Play.Run("click resume");
         Assert.Equal(1, Time.timeScale);
         Assert.True(music.isPlaying);
         Assert.False(Play.Shown("pause menu"));
