@@ -55,14 +55,16 @@ public static class Game
             PlayerLoop.Send(target, arg);
             Step();
         }
-        else if ((words[0] == "press" || words[0] == "release") && !Hold(arg, words[0] == "press"))
-            Console.WriteLine("no key, control or touch button " + arg);
+        else if (words[0] == "press" || words[0] == "release")
+        {
+            if (!Hold(arg, words[0] == "press")) Console.WriteLine("no key, control or touch button " + arg);
+        }
         else if (words[0] == "tilt" && float.TryParse(arg, NumberStyles.Float, CultureInfo.InvariantCulture, out number))
             Input.acceleration = new Vector3(number, 0, 0);
         else if (words[0] == "wait" && float.TryParse(arg, NumberStyles.Float, CultureInfo.InvariantCulture, out number))
             for (int i = 0; i < Math.Round(number * 50) && !quit; i++) Step();
         else if (words[0] == "show") Show();
-        else if (words[0] != "press" && words[0] != "release") Console.WriteLine("unknown: " + line);
+        else Console.WriteLine("unknown: " + line);
     }
 
     static bool Hold(string name, bool down)

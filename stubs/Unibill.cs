@@ -20,15 +20,13 @@ public static class Unibiller
     public static event Action<UnibillState> onBillerReady;
     public static event Action<PurchasableItem> onPurchaseComplete;
 
-    // The game's inventory, one "id name" a line, from its Resources folder.
-    static PurchasableItem[] Read() => File.ReadAllLines(Path.Combine(AppContext.BaseDirectory, "Resources", "unibillInventory.txt"))
+    // The game's inventory, one "id name" a line, read once from its Resources folder.
+    public static PurchasableItem[] AllNonConsumablePurchasableItems => items ??= File.ReadAllLines(Path.Combine(AppContext.BaseDirectory, "Resources", "unibillInventory.txt"))
         .Select(line => line.Split(' ')).Select(item => new PurchasableItem { Id = item[0], name = item[1] }).ToArray();
-
-    public static PurchasableItem[] AllNonConsumablePurchasableItems => items ??= Read();
 
     public static void Initialise()
     {
-        items = Read();
+        _ = AllNonConsumablePurchasableItems;
         onBillerReady?.Invoke(UnibillState.SUCCESS);
     }
 
@@ -38,7 +36,7 @@ public static class Unibiller
 
     public static void restoreTransactions()
     {
-        foreach (var item in completed.GroupBy(p => p.Id).Select(g => g.First()).ToList()) onPurchaseComplete?.Invoke(item);
+        foreach (var item in completed.DistinctBy(p => p.Id).ToList()) onPurchaseComplete?.Invoke(item);
     }
 
     public static void completePurchase(PurchasableItem item)

@@ -76,7 +76,6 @@ namespace UnityEngine
     {
         public static readonly List<GameObject> objects = new List<GameObject>();
         internal static string pending;
-        static readonly HashSet<(Collider, Collider)> touching = new HashSet<(Collider, Collider)>();
         static readonly Dictionary<(Type, string), MethodInfo> methods = new Dictionary<(Type, string), MethodInfo>();
 
         static IEnumerable<MonoBehaviour> Behaviours() => objects.SelectMany(o => o.components.OfType<MonoBehaviour>()).ToList();
@@ -108,13 +107,14 @@ namespace UnityEngine
                 Application.loadedLevelName = pending;
                 pending = null;
                 objects.Clear();
-                touching.Clear();
+                Physics.touching.Clear();
                 SceneManager.scenes.First(s => s.name == Application.loadedLevelName).build();
                 Wake();
             }
             Time.deltaTime = 0.02f * Time.timeScale;
             Time.time += Time.deltaTime;
-            foreach (var b in Behaviours())
+            var behaviours = Behaviours();
+            foreach (var b in behaviours)
                 if (!b.started && Running(b))
                 {
                     b.started = true;
@@ -122,11 +122,11 @@ namespace UnityEngine
                 }
             if (Time.timeScale > 0)
             {
-                foreach (var b in Behaviours()) if (Running(b)) Send(b, "FixedUpdate");
+                foreach (var b in behaviours) if (Running(b)) Send(b, "FixedUpdate");
                 Physics.Step();
             }
-            foreach (var b in Behaviours()) if (Running(b)) Send(b, "Update");
-            foreach (var b in Behaviours())
+            foreach (var b in behaviours) if (Running(b)) Send(b, "Update");
+            foreach (var b in behaviours)
                 foreach (var i in b.invokes.Where(i => i.due <= Time.time).ToList())
                 {
                     b.invokes.Remove(i);
@@ -134,28 +134,6 @@ namespace UnityEngine
                     Send(b, i.method);
                 }
             Input.EndFrame();
-        }
-
-        internal static void Overlaps(List<SphereCollider> colliders)
-        {
-            var now = new HashSet<(Collider, Collider)>();
-            var at = colliders.Select(c => c.world).ToArray();
-            for (int i = 0; i < colliders.Count; i++)
-                for (int j = i + 1; j < colliders.Count; j++)
-                {
-                    Collider a = colliders[i], b = colliders[j];
-                    float r = colliders[i].radius + colliders[j].radius;
-                    if ((at[i] - at[j]).sqrMagnitude >= r * r) continue;
-                    now.Add((a, b));
-                    if (touching.Contains((a, b))) continue;
-                    bool trigger = a.isTrigger || b.isTrigger;
-                    foreach (var (self, other) in new[] { (a, b), (b, a) })
-                        foreach (var m in self.GetComponents<MonoBehaviour>())
-                            if (trigger) Send(m, "OnTriggerEnter", other);
-                            else Send(m, "OnCollisionEnter", new Collision { gameObject = other.gameObject, collider = other });
-                }
-            touching.Clear();
-            touching.UnionWith(now);
         }
     }
 
@@ -318,7 +296,31 @@ namespace UnityEngine
     {
         static List<SphereCollider> Active() => PlayerLoop.objects.Where(o => o.activeInHierarchy).SelectMany(o => o.GetComponents<SphereCollider>()).ToList();
 
-        internal static void Step() => PlayerLoop.Overlaps(Active());
+        internal static readonly HashSet<(Collider, Collider)> touching = new HashSet<(Collider, Collider)>();
+
+        // Sends OnTriggerEnter, or OnCollisionEnter, to both objects of each pair of colliders that begins to overlap.
+        internal static void Step()
+        {
+            var colliders = Active();
+            var at = colliders.Select(c => c.world).ToArray();
+            var now = new HashSet<(Collider, Collider)>();
+            for (int i = 0; i < colliders.Count; i++)
+                for (int j = i + 1; j < colliders.Count; j++)
+                {
+                    SphereCollider a = colliders[i], b = colliders[j];
+                    float r = a.radius + b.radius;
+                    if ((at[i] - at[j]).sqrMagnitude >= r * r) continue;
+                    now.Add((a, b));
+                    if (touching.Contains((a, b))) continue;
+                    bool trigger = a.isTrigger || b.isTrigger;
+                    foreach (var (self, other) in new[] { (a, b), (b, a) })
+                        foreach (var m in self.GetComponents<MonoBehaviour>())
+                            if (trigger) PlayerLoop.Send(m, "OnTriggerEnter", other);
+                            else PlayerLoop.Send(m, "OnCollisionEnter", new Collision { gameObject = other.gameObject, collider = other });
+                }
+            touching.Clear();
+            touching.UnionWith(now);
+        }
 
         public static bool Raycast(Vector3 origin, Vector3 direction, out RaycastHit hitInfo, float maxDistance)
         {

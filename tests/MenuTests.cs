@@ -1,5 +1,4 @@
 using System;
-using System.IO;
 using System.Linq;
 using UnityEngine;
 using UnityEngine.UI;
@@ -132,18 +131,14 @@ public class MenuTests
         Assert.Equal("CREDITS 2", Application.loadedLevelName);
 
         Play.Start("menu");
-        var output = new StringWriter();
-        var console = Console.Out;
-        Console.SetOut(output);
         bool quit = false;
         Action quitting = () => quit = true;
         Application.quitting += quitting;
-        Play.Run("click moregames", "click OpenFacebook", "click twitter", "click quit");
+        var output = Play.Printed(() => Play.Run("click moregames", "click OpenFacebook", "click twitter", "click quit"));
         Application.quitting -= quitting;
-        Console.SetOut(console);
-        Assert.Contains("open http://www.amazon.com/", output.ToString());
-        Assert.Contains("open https://www.facebook.com/samplestudio", output.ToString());
-        Assert.Contains("open https://twitter.com/samplestudio", output.ToString());
+        Assert.Contains("open http://www.amazon.com/", output);
+        Assert.Contains("open https://www.facebook.com/samplestudio", output);
+        Assert.Contains("open https://twitter.com/samplestudio", output);
         Assert.True(quit);
     }
 }

@@ -1,5 +1,6 @@
 using System;
 using System.Globalization;
+using System.IO;
 using System.Linq;
 using UnityEngine;
 using Xunit;
@@ -26,6 +27,17 @@ static class Play
     public static void Run(params string[] lines)
     {
         foreach (var line in lines) Game.Run(line);
+    }
+
+    // What the game prints to the console while it plays.
+    public static string Printed(Action play)
+    {
+        var output = new StringWriter();
+        var console = Console.Out;
+        Console.SetOut(output);
+        try { play(); }
+        finally { Console.SetOut(console); }
+        return output.ToString();
     }
 
     public static GameObject Obj(string name) => PlayerLoop.objects.First(o => o.name == name);

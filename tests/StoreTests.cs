@@ -1,5 +1,3 @@
-using System;
-using System.IO;
 using UnityEngine;
 using Xunit;
 
@@ -10,17 +8,16 @@ public class StoreTests
     [Fact]
     public void PurchasesAskedFromTheButtonsBuyNothing()
     {
-        var output = new StringWriter();
-        var console = Console.Out;
-        Console.SetOut(output);
-        Play.Start("menu");
-        Play.Run("click lock_fun", "click restore");
-        Play.Start("horseselection");
-        Play.Run("click lock1", "click lock2", "click lock3", "click lock4", "click lock5", "click unlock");
-        Console.SetOut(console);
-        Assert.Contains("onBillerReady:SUCCESS", output.ToString());
-        Assert.Contains("purchase of full asked", output.ToString());
-        Assert.Contains("purchase of allhorses asked", output.ToString());
+        var output = Play.Printed(() =>
+        {
+            Play.Start("menu");
+            Play.Run("click lock_fun", "click restore");
+            Play.Start("horseselection");
+            Play.Run("click lock1", "click lock2", "click lock3", "click lock4", "click lock5", "click unlock");
+        });
+        Assert.Contains("onBillerReady:SUCCESS", output);
+        Assert.Contains("purchase of full asked", output);
+        Assert.Contains("purchase of allhorses asked", output);
         Assert.Equal("select", Play.Selected.name);
         Assert.All(Bought, key => Assert.Equal(0, PlayerPrefs.GetInt(key)));
     }
