@@ -61,6 +61,12 @@ public class RaceTests
         Assert.Equal(5, Heading(horse), 1);
         Play.Run("press A", "wait 0.02", "release A");
         Assert.True(animation.IsPlaying("Jump"));
+        // Up released while paused, in frames with no physics step: the coast and the jockey's stop come on resuming
+        Play.Run("press UpArrow", "wait 1", "press Escape", "wait 0.1", "release Escape", "release UpArrow", "wait 0.1", "click resume", "wait 0.1");
+        var resumed = horse.transform.position;
+        Play.Run("wait 0.5");
+        Assert.NotEqual(resumed, horse.transform.position);
+        Assert.True(Play.Get<Animation>("carl").IsPlaying("player_idlei"));
     }
 
     [Fact]
@@ -222,6 +228,11 @@ public class RaceTests
         Assert.True(mover.WPindexPointer >= 3);
         Assert.True((mover.waypoints[mover.WPindexPointer].position - rival.transform.position).magnitude < 20);
         Assert.True(animation.IsPlaying("Jump"));
+        // with nothing ahead for its ray, it still moves on to its next waypoint
+        int at = mover.WPindexPointer;
+        rival.transform.position = new Vector3(500, 0, 500);
+        Play.Run("wait 1");
+        Assert.NotEqual(at, mover.WPindexPointer);
     }
 
     [Fact]

@@ -17,6 +17,7 @@ public class HorseMover : MonoBehaviour {
     public GameObject result;
     public GUITexture[] buttons;
     private bool fool;
+    private bool released;
 	void Awake () {
         Time.timeScale = 1;
         maxspeed = PlayerPrefs.GetFloat("levels");
@@ -38,6 +39,12 @@ public class HorseMover : MonoBehaviour {
         if (PlayerPrefs.GetInt("sound")==0)
             gameObject.GetComponents<AudioSource>()[1].Play();
     }
+    void Update()
+    {
+        //a release lasts one frame, and a frame may have no physics step: keep it for the next FixedUpdate
+        if (Input.GetKeyUp(KeyCode.UpArrow) || InputManager.ActiveDevice.GetControl(InControl.InputControlType.RightTrigger).WasReleased)
+            released = true;
+    }
 	void FixedUpdate ()
     {
         if (Input.GetKeyUp(KeyCode.DownArrow) || InputManager.ActiveDevice.GetControl(InControl.InputControlType.LeftTrigger).WasReleased)
@@ -54,8 +61,9 @@ public class HorseMover : MonoBehaviour {
 
 
 
-        if ((Input.GetKeyUp(KeyCode.UpArrow) || InputManager.ActiveDevice.GetControl(InControl.InputControlType.RightTrigger).WasReleased))
+        if (released)
         {
+            released = false;
             transform.Translate(Vector3.forward * 0.1f);
             GetComponent<Animation>().CrossFade("Gallop", 0.2f);
             GetComponent<Animation>()["Gallop"].speed = 0.8f;

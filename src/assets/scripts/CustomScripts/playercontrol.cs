@@ -2,6 +2,7 @@ using UnityEngine;
 
 public class playercontrol : MonoBehaviour {
     public GUITexture run;
+    bool released;
 	void Awake () 
 	{
 	 
@@ -11,6 +12,12 @@ public class playercontrol : MonoBehaviour {
       
 	}
 	
+	void Update () 
+	{
+        //a release lasts one frame, and a frame may have no physics step: keep it for the next FixedUpdate
+        if (Input.GetKeyUp(KeyCode.UpArrow) || InControl.InputManager.ActiveDevice.GetControl(InControl.InputControlType.RightTrigger).WasReleased)
+            released = true;
+	}
 	void FixedUpdate () 
 	{
         if (PlayerPrefs.GetInt("start")==1)
@@ -63,8 +70,9 @@ public class playercontrol : MonoBehaviour {
                 }
 
             }
-            if ((Input.GetKeyUp(KeyCode.UpArrow) || InControl.InputManager.ActiveDevice.GetControl(InControl.InputControlType.RightTrigger).WasReleased))
+            if (released)
             {
+                released = false;
                 if (gameObject.name == "carl")
                 {
                     GetComponent<Animation>().Play("player_idlei");

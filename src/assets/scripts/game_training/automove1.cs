@@ -48,7 +48,7 @@ public class automove1 : MonoBehaviour
 		
 		GetComponent<Animation>().CrossFade("Jump",0.2f); 
 		}
-		
+	}
 		if (Time.time > newtime) 								//move to the next waypoint at most once every x seconds
 	 	{
 			
@@ -61,7 +61,6 @@ public class automove1 : MonoBehaviour
 		if(WPindexPointer>=waypoints.Length) 			//reset the index when it reached the end
 		WPindexPointer=0;
 		
-	}
 	waypoint=waypoints[WPindexPointer];						//set the new waypoint
 	 Accell();
   }
