@@ -183,8 +183,9 @@ public class RaceTests
     {
         Play.Start("game_normal", Play.Race);
         var ranking = Play.Get<RaceRanking>("RaceRanking");
+        var start = ranking.horses.ToArray();
         Play.Run("wait 4");
-        Assert.All(Enumerable.Range(2, 6), k => Assert.True(ranking.horses[k] > 2));
+        Assert.All(Enumerable.Range(2, 6), k => Assert.True(ranking.horses[k] > start[k]));
         Assert.Equal(-2, ranking.horses[0]);
         Assert.Equal("8 / 8", Play.Get<Text>("position").text);
     }
