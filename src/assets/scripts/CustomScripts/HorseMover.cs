@@ -84,14 +84,14 @@ public class HorseMover : MonoBehaviour {
 	    {
             foreach (Touch touch in Input.touches)
                 {
-                    if ((touch.phase == TouchPhase.Began) && ((GUIElement)buttons[0]).HitTest(touch.position))
+                    if ((touch.phase == TouchPhase.Began) && buttons[0].HitTest(touch.position))
                     {
                         transform.Translate(Vector3.forward * 0.01f);
                         GetComponent<Animation>().CrossFade("Jump", 0.2f);
                         Invoke("getdown",0.5f);
                     }
 
-                    if ((touch.phase == TouchPhase.Began) && ((GUIElement)buttons[1]).HitTest(touch.position))
+                    if ((touch.phase == TouchPhase.Began) && buttons[1].HitTest(touch.position))
                     {
                         starttime = Time.time;
                         transform.position = new Vector3(transform.position.x, transform.position.y, transform.position.z + 0.03f);
@@ -100,12 +100,12 @@ public class HorseMover : MonoBehaviour {
                             gameObject.GetComponents<AudioSource>()[1].Play();
                     }
                    
-                    if ((touch.phase == TouchPhase.Moved) && ((GUIElement)buttons[1]).HitTest(touch.position))
+                    if ((touch.phase == TouchPhase.Moved) && buttons[1].HitTest(touch.position))
                     {
                         movefwd();
                         stoptime = Time.time;
                     }
-                    if ((touch.phase == TouchPhase.Stationary) && ((GUIElement)buttons[1]).HitTest(touch.position))
+                    if ((touch.phase == TouchPhase.Stationary) && buttons[1].HitTest(touch.position))
                     {
                         movefwd();
                         stoptime = Time.time;
@@ -113,7 +113,7 @@ public class HorseMover : MonoBehaviour {
 
                     
                     
-                    if ((touch.phase == TouchPhase.Ended) && ((GUIElement)buttons[1]).HitTest(touch.position))
+                    if ((touch.phase == TouchPhase.Ended) && buttons[1].HitTest(touch.position))
                     {
                         if (PlayerPrefs.GetInt("sound")==0)
                             gameObject.GetComponents<AudioSource>()[1].Play();

@@ -24,7 +24,7 @@ public class playercontrol : MonoBehaviour {
         {
             foreach (Touch touch in Input.touches)
             {
-                if ((touch.phase == TouchPhase.Stationary) && ((GUIElement)run).HitTest(touch.position))
+                if ((touch.phase == TouchPhase.Stationary) && run.HitTest(touch.position))
                 {
                     if (gameObject.name == "carl")
                     {
@@ -41,7 +41,7 @@ public class playercontrol : MonoBehaviour {
                     
 
                 }
-                if ((touch.phase == TouchPhase.Ended) && ((GUIElement)run).HitTest(touch.position))
+                if ((touch.phase == TouchPhase.Ended) && run.HitTest(touch.position))
                 {
                     if (gameObject.name == "carl")
                     {

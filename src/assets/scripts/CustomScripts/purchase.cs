@@ -56,7 +56,7 @@ public class purchase : MonoBehaviour {
             PlayerPrefs.Save();
             Debug.Log("upgrade 2 full");
         }
-        Debug.Log(("Purchase OK: " + item.Id));
+        Debug.Log("Purchase OK: " + item.Id);
         Debug.Log(string.Format("{0} has now been purchased {1} times.", item.name, Unibiller.GetPurchaseCount(item)));
     }
 }

@@ -4,10 +4,6 @@ using UnityEngine.SceneManagement;
 using UnityEngine.UI;
 public class initialise : MonoBehaviour
 {
-    public initialise ()
-    {
-    }
-
     // Use this for initialization
     private void Start ()
     {
