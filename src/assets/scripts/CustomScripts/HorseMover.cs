@@ -206,7 +206,7 @@ public class HorseMover : MonoBehaviour {
 
         for (int n = 0; n < FinishLines.Length; n++)
          {
-            if (FinishLines[n].finish == true)
+            if (FinishLines[n].finish)
             {
                     transform.Translate(Vector3.forward * 0.3f);
                     GetComponent<Animation>().CrossFade("Gallop", 0.2f);

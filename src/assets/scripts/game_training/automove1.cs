@@ -41,9 +41,7 @@ public class automove1 : MonoBehaviour
 	
 	if (Physics.Raycast (transform.position, jfwd, out hitj, 18f)) 
 	{
-	 string cc= hitj.collider.tag;
-	 
-    if(cc.Equals("obstacle")==true)
+    if(hitj.collider.tag == "obstacle")
 		{
 		
 		GetComponent<Animation>().CrossFade("Jump",0.2f); 
