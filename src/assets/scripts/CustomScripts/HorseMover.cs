@@ -16,7 +16,7 @@ public class HorseMover : MonoBehaviour {
     public int RequiredLaps;
     public GameObject result;
     public GUITexture[] buttons;
-    private bool fool;
+    private bool ended;
     private bool released;
 	void Awake () {
         Time.timeScale = 1;
@@ -267,12 +267,12 @@ public class HorseMover : MonoBehaviour {
     private void game()
     {
        
-        if (fool == false)
+        if (ended == false)
         {
             gameover = true;
             PlayerPrefs.SetInt("start", 0);
             PlayerPrefs.Save();
-            fool = true;
+            ended = true;
         }
         
     }

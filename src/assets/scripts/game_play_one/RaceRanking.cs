@@ -4,7 +4,7 @@ using UnityEngine.SceneManagement;
 public class RaceRanking : MonoBehaviour {
 
     public int ranking;
-	int x;
+	int laps;
     public int[] lapcount = new int[8];
     public int[] horses = new int[8];
     public int[] temphorses = new int[8];
@@ -15,7 +15,7 @@ public class RaceRanking : MonoBehaviour {
     public Text laptxt;
 	// Use this for initialization
 	void Start () {
-		x=PlayerPrefs.GetInt("x");
+		laps=PlayerPrefs.GetInt("x");
 	}
 	
 	void fun()
@@ -24,7 +24,7 @@ public class RaceRanking : MonoBehaviour {
 	}
 	// Update is called once per frame
 	void Update () {
-		if(lap<=x)
+		if(lap<=laps)
 	{
 		lap = lapcount [0] + 1;
 
@@ -32,12 +32,12 @@ public class RaceRanking : MonoBehaviour {
     
     if (PlayerPrefs.GetInt("type") != 3)
     {
-        if (lap <= x)
+        if (lap <= laps)
         {
             if (!gameover)
             {
                 postxt.text = ranking + " / 8";
-                laptxt.text = lap + " / " + x;
+                laptxt.text = lap + " / " + laps;
 
             }
         }

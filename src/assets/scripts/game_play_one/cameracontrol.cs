@@ -5,7 +5,7 @@ using UnityEngine.EventSystems;
 public class cameracontrol : MonoBehaviour {
     public Camera[] cameras;
     public GameObject maincamera;
-    int typep;
+    int type;
     public GameObject[] panels;
     public GameObject[] UIbtns;
     public GameObject soundon;
@@ -134,14 +134,14 @@ void FixedUpdate()
     }
     public void normal()
     {
-        typep = 1;
+        type = 1;
         panels[1].SetActive(false);
         panels[2].SetActive(true);
         EventSystem.current.SetSelectedGameObject(UIbtns[2]);
     }
     public void hurdles()
     {
-        typep = 2;
+        type = 2;
         panels[1].SetActive(false);
         panels[2].SetActive(true);
         EventSystem.current.SetSelectedGameObject(UIbtns[2]);
@@ -175,11 +175,11 @@ void FixedUpdate()
         PlayerPrefs.SetFloat("levels",0.67f);
         
         PlayerPrefs.Save();
-        if (typep == 1)
+        if (type == 1)
         {
             PlayerPrefs.SetInt("type", 1);
         }
-        else if (typep == 2)
+        else if (type == 2)
         {
             PlayerPrefs.SetInt("type", 2);
         }
@@ -191,11 +191,11 @@ void FixedUpdate()
     {
         PlayerPrefs.SetFloat("levels", 0.65f);
         PlayerPrefs.Save();
-        if (typep == 1)
+        if (type == 1)
         {
             PlayerPrefs.SetInt("type", 1);
         }
-        else if (typep == 2)
+        else if (type == 2)
         {
             PlayerPrefs.SetInt("type", 2);
         }
@@ -207,11 +207,11 @@ void FixedUpdate()
     {
         PlayerPrefs.SetFloat("levels", 0.63f);
         PlayerPrefs.Save();
-        if (typep == 1)
+        if (type == 1)
         {
             PlayerPrefs.SetInt("type", 1);
         }
-        else if (typep == 2)
+        else if (type == 2)
         {
             PlayerPrefs.SetInt("type", 2);
         }

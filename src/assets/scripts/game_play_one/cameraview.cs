@@ -5,7 +5,7 @@ using UnityEngine;
 public class cameraview : MonoBehaviour 
 {
 	public GameObject[] cameras;
-	int i = 1;
+	int view = 1;
 	
 	public GameObject player;
 	public GameObject tags;
@@ -25,7 +25,7 @@ public class cameraview : MonoBehaviour
 			{				
 				if (button.HitTest (touch.position))
 				{
-					if(i==1||i==0)
+					if(view==1||view==0)
 					{
 						tags.SetActive(false);
 					}
@@ -33,7 +33,7 @@ public class cameraview : MonoBehaviour
 					{
 						tags.SetActive(true);
 					}
-					if(i==1)
+					if(view==1)
 					{
 						player.SetActive(false);
 					}
@@ -41,7 +41,7 @@ public class cameraview : MonoBehaviour
 					{
 						player.SetActive(true);
 					}
-					cameras[i].SetActive(true);
+					cameras[view].SetActive(true);
 				}
 			}
 			
@@ -53,13 +53,13 @@ public class cameraview : MonoBehaviour
 					
 					for(int j=0;j<cameras.Length;j++)
 					{
-						if(j!=i)
+						if(j!=view)
 						cameras[j].SetActive(false);
 					}
-					i++;
-					if(i>4)
+					view++;
+					if(view>4)
 					{
-						i=0;
+						view=0;
 					}
 				}
 			}
@@ -67,7 +67,7 @@ public class cameraview : MonoBehaviour
 		
 		if(Input.GetKeyDown(KeyCode.C)||InControl.InputManager.ActiveDevice.GetControl(InControl.InputControlType.Action2).IsPressed)
 		{
-			if(i==1||i==0)
+			if(view==1||view==0)
 			{
 				tags.SetActive(false);
 			}
@@ -75,7 +75,7 @@ public class cameraview : MonoBehaviour
 			{
 				tags.SetActive(true);
 			}
-			if(i==1)
+			if(view==1)
 			{
 				player.SetActive(false);
 			}
@@ -83,7 +83,7 @@ public class cameraview : MonoBehaviour
 			{
 				player.SetActive(true);
 			}
-			cameras[i].SetActive(true);
+			cameras[view].SetActive(true);
 		}
 		
 		
@@ -95,13 +95,13 @@ public class cameraview : MonoBehaviour
 			
 			for(int j=0;j<cameras.Length;j++)
 			{
-				if(j!=i)
+				if(j!=view)
 				cameras[j].SetActive(false);
 			}
-			i++;
-			if(i>4)
+			view++;
+			if(view>4)
 			{
-				i=0;
+				view=0;
 			}
 		}
 		

@@ -2,7 +2,7 @@ using UnityEngine;
 using UnityEngine.UI;
 using UnityEngine.SceneManagement;
 public class lapchange : MonoBehaviour {
-    int i = 1;
+    int index = 1;
     public Image img;
     public Sprite[] sprites;
     public Button fwd_btn;
@@ -16,14 +16,14 @@ public class lapchange : MonoBehaviour {
 
     public void ForwardLap()
     {
-        i++;
-        if (i > 4)
+        index++;
+        if (index > 4)
         {
-            i = 4;
+            index = 4;
         }
         for (int j = 0; j < 5; j++)
         {
-            if (j == i)
+            if (j == index)
             {
                 img.sprite = sprites[j];
                 if (j == 0)
@@ -57,14 +57,14 @@ public class lapchange : MonoBehaviour {
 
     public void BackwardLap()
     {
-        i--;
-        if (i < 0)
+        index--;
+        if (index < 0)
         {
-            i = 0;
+            index = 0;
         }
         for (int j = 0; j < 5; j++)
         {
-            if (j == i)
+            if (j == index)
             {
                 img.sprite = sprites[j];
                 if (j == 0)

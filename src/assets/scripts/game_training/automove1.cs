@@ -16,12 +16,12 @@ public class automove1 : MonoBehaviour
 
     bool smoothRotation= true;										// when true make the rotation smooth
 
-    string[] arr = {"longidle","Idlle", "Idle01", "Idle02"};
+    string[] idles = {"longidle","Idlle", "Idle01", "Idle02"};
 	void Awake()
 	{   
-	string str = arr[Random.Range(0,arr.Length)];
-		GetComponent<Animation>()[str].speed=0.5f; 
-		 GetComponent<Animation>().Play(str);   
+	string idle = idles[Random.Range(0,idles.Length)];
+		GetComponent<Animation>()[idle].speed=0.5f; 
+		 GetComponent<Animation>().Play(idle);   
          GetComponent<Animation>().wrapMode = WrapMode.Loop;
          GetComponent<Animation>()["Jump"].wrapMode = WrapMode.Once; 
          GetComponent<Animation>()["Jump"].layer = 1;              
